@@ -268,7 +268,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
         {
             levelTime = levelTime >= BONUS_TIME ? levelTime - BONUS_TIME : 0;
         }
-        // A crash moves the car back one spot and points it toward levelArray at the next index.
+        // A crash moves the car back one spot and points it toward the level's next spot.
         // onPlayerCollision only offers this continue when currentSpotIndex is above 0, so the
         // index stays non-negative.
         if (failReasonIndex == 0) // Go to last spot
@@ -277,7 +277,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
             CustomUnitySingleton<PlayerCar>.Instance.GetComponent<AudioSource>().Play();
             CustomUnitySingleton<LevelContainer>.Instance.currentLevel.currentSpotIndex--;
             CustomUnitySingleton<PlayerCar>.Instance.transform.position = CustomUnitySingleton<LevelContainer>.Instance.currentLevel.currentSpot.transform.position;
-            CustomUnitySingleton<PlayerCar>.Instance.transform.LookAt(CustomUnitySingleton<LevelContainer>.Instance.levelArray[CustomUnitySingleton<LevelContainer>.Instance.currentLevel.currentSpotIndex + 1].transform);
+            CustomUnitySingleton<PlayerCar>.Instance.transform.LookAt(CustomUnitySingleton<LevelContainer>.Instance.currentLevel.parkingSpotArray[CustomUnitySingleton<LevelContainer>.Instance.currentLevel.currentSpotIndex + 1].transform);
             hitContinuePanel.SetActive(false);
         }
 		health = DataManager.Instance.maxHealth;
