@@ -28,7 +28,7 @@ public static class Program
     }
 
     /// <summary>
-    /// press NAME, wait SECONDS, drive X Z, crash, engine on|off; then a frame (wait runs its own).
+    /// press NAME, wait SECONDS, drive X Z (facing the way it drove), crash, engine on|off; then a frame (wait runs its own).
     /// </summary>
     public static void Run(string line)
     {
@@ -50,7 +50,11 @@ public static class Program
                 button.onClick.Invoke();
         }
         else if (command == "drive/3" && Number(words[1], out x) && Number(words[2], out z))
-            PlayerCar.Instance.transform.position = new Vector3(x, 0f, z);
+        {
+            Transform car = PlayerCar.Instance.transform;
+            car.eulerAngles = new Vector3(0f, Mathf.Atan2(x - car.position.x, z - car.position.z) * Mathf.Rad2Deg, 0f);
+            car.position = new Vector3(x, 0f, z);
+        }
         else if (command == "crash/1" && PlayerCar.Instance.gameObject.activeInHierarchy)
             GameHud.Instance.onPlayerCollision();
         else if (command == "engine/2" && (words[1] == "on" || words[1] == "off"))
@@ -60,13 +64,15 @@ public static class Program
         Player.Frame(FRAME_TIME);
     }
 
-    /// <summary>The scene, then each visible button, image and text (a text with its value).</summary>
+    /// <summary>The scene, then each visible button, image and text (a text with its value), and the car on the road.</summary>
     public static string Show()
     {
+        Transform car = PlayerCar.Instance.transform;
         return "scene: " + Player.sceneName
             + "\nbuttons: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Button>().Select(b => b.gameObject.name))
             + "\nimages: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Image>().Select(i => i.gameObject.name))
-            + "\ntexts: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Text>().Select(t => t.gameObject.name + " \"" + t.text + "\""));
+            + "\ntexts: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Text>().Select(t => t.gameObject.name + " \"" + t.text + "\""))
+            + (car.gameObject.activeInHierarchy ? string.Format(CultureInfo.InvariantCulture, "\ncar: at ({0}, {1}), heading {2}", car.position.x, car.position.z, car.eulerAngles.y) : "");
     }
 
     static bool Number(string word, out float value)
