@@ -65,9 +65,9 @@ public class LevelClass : MonoBehaviour
 	{
 		// Kept before the index moves on, because the tween callback runs later and must hide this
 		// spot rather than the next one.
-		GameObject gg = currentSpot.gameObject;
-		Utils.playTween(gg,false,(a)=>{
-			gg.SetActive(false);
+		GameObject spotObject = currentSpot.gameObject;
+		Utils.playTween(spotObject,false,(a)=>{
+			spotObject.SetActive(false);
 		},true);
 		// Only called when the current spot isn't the last, so currentSpot stays in range.
 		currentSpotIndex++;
