@@ -8,7 +8,7 @@ using UnityStandardAssets.CrossPlatformInput;
 /// </summary>
 public class GameHud : CustomUnitySingleton<GameHud>
 {
-    private bool tutorialone;
+    private bool tutorialShown;
 
     private const int BONUS_TIME = 10;
 
@@ -130,11 +130,11 @@ public class GameHud : CustomUnitySingleton<GameHud>
         foreach (GameObject obj in starsObjects) obj.SetActive(false);
 
         // The tutorial shows only for the first level and at most once while this instance lives,
-        // because tutorialone is never cleared.
-        if (!tutorialone && DataManager.Instance.currentLevelNormal < 1)
+        // because tutorialShown is never cleared.
+        if (!tutorialShown && DataManager.Instance.currentLevelNormal < 1)
         {
             tutorialPanel.SetActive(true);
-            tutorialone = true;
+            tutorialShown = true;
         }
 	}
 
